@@ -1,0 +1,325 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+
+/// <summary>
+/// Patrols random waypoints, chases the player once close, and stops to break locked doors found by
+/// the forward ray from MomRay.
+/// </summary>
+public class EnemyAISpiderMom : MonoBehaviour
+{
+    public float hizYolunda = 1.75f;
+    public float opacity2;
+    public float yenidenYolSecmeBeklemeMin;
+    public float yenidenYolSecmeBeklemeMax;
+    public Transform[] hedefNoktalari;
+    public Transform oyuncu;
+    public float yaklasmaMesafesi = 65f;
+    public GameObject MomRay;
+    public GameObject Arrow;
+    public Image MomBlood;
+    public GameObject GameController;
+    public Transform cameraTransform;
+    public Transform headTransform;
+    private Quaternion initialHeadRotation;
+    public bool isAttacking; public bool isAttacking2;
+private bool broke;
+    private  Dictionary<GameObject, bool> doorStates = new Dictionary<GameObject, bool>();
+    public bool seeplayer3;
+
+    public bool IdleTime;
+
+    float NavMeshOldSpeed;
+    private NavMeshAgent navMeshAgent;
+    private GameObject SeeObject;
+    private Animation SeeObjectAnim;
+    public Animation MomAnimation;
+    private Transform sonHedef;
+    private OpenCloseObjects OCO;
+
+    
+
+    void Start()
+    {
+        Color newColor = MomBlood.color;
+        newColor.a = 0f;
+        MomBlood.color = newColor;
+
+        initialHeadRotation = headTransform.rotation;
+        navMeshAgent = GetComponent<NavMeshAgent>();
+        // Needs at least one waypoint; an empty hedefNoktalari makes Random.Range(0, 0) return 0
+        // and the index throws.
+        sonHedef = hedefNoktalari[Random.Range(0, hedefNoktalari.Length)];
+        StartCoroutine(YolculukKontrol());
+    }
+
+    void Update()
+    {
+        // While chasing, the head faces the camera and the target follows the player every frame;
+        // otherwise the head returns to its start pose.
+        if(seeplayer3)
+        {
+            headTransform.LookAt(cameraTransform);
+            Arrow.SetActive(true);
+            navMeshAgent.SetDestination(oyuncu.position);
+        }
+        else
+        {
+            headTransform.rotation = initialHeadRotation;
+
+            Arrow.SetActive(false);
+        }
+
+        // The probe reaches 4 units ahead of MomRay; only doors inside that range can stop the
+        // creature.
+        if (Physics.Raycast(MomRay.transform.position, MomRay.transform.forward, out RaycastHit hit, 4f))
+        {
+            if (hit.collider.CompareTag("doorLocked") || hit.collider.CompareTag("doorRclosed"))
+            {
+                GameObject door = hit.collider.gameObject;
+
+                // Each door is recorded the first time it is seen, with false meaning not yet
+                // broken by this creature.
+                if (!doorStates.ContainsKey(door))
+                {
+                    doorStates.Add(door, false);
+                }
+
+                if (!doorStates[door])
+                {
+                    OpenCloseObjects OCO = door.GetComponent<OpenCloseObjects>();
+
+                    if (OCO != null && !OCO.isBroked)
+                    {
+                        NavMeshOldSpeed = navMeshAgent.speed;
+                        navMeshAgent.speed = 0f;
+                        
+                        
+                        // The string overload only stops coroutines started by name;
+                        // YolculukKontrol is started with the IEnumerator overload, so this call
+                        // may leave it running.
+                        StopCoroutine("YolculukKontrol");
+                        MomAnimation.Stop("walk");
+                        MomAnimation.Play("MomSpiderAttack");
+
+                        // The door breaks 4 seconds later if the ray still hits it then; this
+                        // check repeats every frame the ray touches the door until BreakDoor runs.
+                        Invoke("BreakDoor", 4f);
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Re-casts the ray so only a door still in front after the delay is broken, then resumes
+    /// patrol.
+    /// </summary>
+    void BreakDoor()
+    {
+        if (Physics.Raycast(MomRay.transform.position, MomRay.transform.forward, out RaycastHit hit, 4f))
+        {
+            GameObject door = hit.collider.gameObject;
+
+            if (doorStates.ContainsKey(door) && !doorStates[door])
+            {
+                
+                door.GetComponent<OpenCloseObjects>().isBroked = true;
+                doorStates[door] = true;
+                Animation doorAnim = door.GetComponent<Animation>();
+
+                if (doorAnim != null)
+                {
+                    doorAnim.Play("DoorDead");
+                    MomAnimation.Stop("MomSpiderAttack");
+
+                    // Patrol restarts only when the door has an Animation component; otherwise
+                    // just the speed is restored.
+                    StartYolculukKontrolCoroutine();
+
+                }
+                
+                // Resets to the default patrol speed of 1.75 rather than NavMeshOldSpeed, so any
+                // chase speed held before the door is dropped.
+                navMeshAgent.speed = 1.75f;
+            }
+        }
+    }
+
+    void StartYolculukKontrolCoroutine()
+    {
+       
+        Invoke("Again",0.3f);
+    }
+
+    void Again()
+    {
+        StartCoroutine(YolculukKontrol());
+    }
+
+    /// <summary>
+    /// Main loop, one pass per frame: idle at waypoints, react when the player comes near, attack
+    /// in close range, and set chase speed by difficulty.
+    /// </summary>
+    IEnumerator YolculukKontrol()
+    {
+        while (true)
+        {
+            MomAnimation.CrossFade("walk");
+            MomAnimation["walk"].speed = 1f;
+
+            // Arrival counts only while not chasing, so a chase never pauses to pick a new
+            // waypoint.
+            if (navMeshAgent.remainingDistance <= navMeshAgent.stoppingDistance && !seeplayer3)
+            {
+                navMeshAgent.speed = 0f;
+                sonHedef = hedefNoktalari[Random.Range(0, hedefNoktalari.Length)];
+                MomAnimation.CrossFade("idle");
+                IdleTime = true;
+                float bekleme = Random.Range(yenidenYolSecmeBeklemeMin, yenidenYolSecmeBeklemeMax);
+                // The wait lies between the min and max fields; after the player comes within
+                // range they are set to 0, which removes the pause.
+                yield return new WaitForSeconds(bekleme);
+                MomAnimation.CrossFade("walk");
+                MomAnimation["walk"].speed = 1f;
+                navMeshAgent.SetDestination(sonHedef.position);
+                navMeshAgent.speed = hizYolunda;
+            }
+
+            if (Vector3.Distance(transform.position, oyuncu.position) < yaklasmaMesafesi && IdleTime)
+            {
+                headTransform.LookAt(cameraTransform);
+                yenidenYolSecmeBeklemeMin = 0f;
+                yenidenYolSecmeBeklemeMax = 0f;
+                IdleTime = false;
+                StopCoroutine("YolculukKontrol");
+                StartYolculukKontrolCoroutine();
+            }
+
+            // Within 2.5 units the attack starts; isAttacking is set after the damage coroutine
+            // starts, while that coroutine's loop tests it on its first step.
+            if(Vector3.Distance(transform.position, oyuncu.position) < 2.5f)
+            {
+                
+                MomAnimation.Play("MomSpiderAttack");
+                seeplayer3 = true;
+
+                Invoke("Attack", MomAnimation["MomSpiderAttack"].length);
+                StartCoroutine("DecreaseHealthOverTime");
+                isAttacking = true;
+            }
+            else
+            {
+                isAttacking = false;
+                StopCoroutine("DecreaseHealthOverTime");
+                // Leaving attack range restores the 2 to 5 second idle wait between waypoints.
+                yenidenYolSecmeBeklemeMin = 2f;
+                yenidenYolSecmeBeklemeMax = 5f;
+            }
+
+            // Within 6.5 units the creature notices the player even without an attack.
+            if(Vector3.Distance(transform.position, oyuncu.position) < 6.5f)
+            {
+                seeplayer3 = true;
+            }
+
+            if(seeplayer3 == true)
+            {
+                
+                 // Difficulty is read from PlayerPrefs, defaulting to 1; levels 1 to 5 map to
+                 // agent speeds 1.25, 3.75, 5.25, 6 and 12.5, and any other value gets 3.5.
+                 if (PlayerPrefs.GetInt("Difficulty", 1) == 1)
+                {
+                    MomAnimation.CrossFade("walk");
+                    MomAnimation["walk"].speed = 1.25f;
+                    navMeshAgent.speed = 1.25f;
+                }
+                else if (PlayerPrefs.GetInt("Difficulty", 1) == 2)
+                {
+                    MomAnimation.CrossFade("walk");
+                    MomAnimation["walk"].speed = 1.5f;
+                    navMeshAgent.speed = 3.75f;
+                }
+                else if (PlayerPrefs.GetInt("Difficulty", 1) == 3)
+                {
+                    MomAnimation.CrossFade("walk");
+                    MomAnimation["walk"].speed = 1.75f;
+                    navMeshAgent.speed = 5.25f;
+                }
+                else if (PlayerPrefs.GetInt("Difficulty", 1) == 4)
+                {
+                    MomAnimation.CrossFade("walk");
+                    MomAnimation["walk"].speed = 2.25f;
+                    navMeshAgent.speed = 6f;
+                }
+                else if (PlayerPrefs.GetInt("Difficulty", 1) == 5)
+                {
+                    MomAnimation.CrossFade("walk");
+                    MomAnimation["walk"].speed = 5.45f;
+                    navMeshAgent.speed = 12.5f;
+                }
+                else
+                {
+                    MomAnimation.CrossFade("walk");
+                    MomAnimation["walk"].speed = 1.25f;
+                    navMeshAgent.speed = 3.5f;
+                }
+            }
+         else
+            {
+                // This is scheduled every frame the player is not seen, so several LostPlayer
+                // calls can be pending at once.
+                Invoke("LostPlayer", 3f);
+                MomAnimation.Stop("MomSpiderAttack");
+            }
+
+
+            yield return null;
+        }
+    }
+
+    /// <summary>
+    /// Gives up the chase only if the player is more than 15 units away when it runs, and clears
+    /// the blood overlay.
+    /// </summary>
+    void LostPlayer()
+    {
+        if(seeplayer3 == true && Vector3.Distance(transform.position, oyuncu.position) > 15f)
+        {
+            seeplayer3 = false;
+            Color newColor = MomBlood.color;
+            newColor.a = 0f;
+            MomBlood.color = newColor;
+        }
+    }
+
+    IEnumerator DecreaseHealthOverTime()
+    {
+        // Each pass deepens the overlay by 0.05 alpha, so 20 passes reach full opacity; opacity2
+        // never resets here.
+        while (isAttacking && GameController.GetComponent<Health>().currentHealth > 0f)
+        {
+            opacity2 += 0.05f;
+            Color newColor = MomBlood.color;
+            newColor.a = opacity2;
+            MomBlood.color = newColor;
+            // Adds another repeating Attack schedule on every pass, starting after 3.3 seconds and
+            // repeating every 2 seconds.
+            InvokeRepeating("Attack", 3.3f, 2f);
+            yield return new WaitForSeconds(1.5f);
+            isAttacking2 = false;
+            isAttacking = false;
+        }
+    }
+
+    void Attack()
+    {
+        if (isAttacking && Vector3.Distance(transform.position, oyuncu.position) < 3.5f)
+        {
+            isAttacking = false;
+            isAttacking2 = false;
+        }
+    }
+}

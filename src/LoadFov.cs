@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets this camera's field of view from the saved "Fov" value; menu instances keep re-reading it
+/// each frame.
+/// </summary>
+public class LoadFov : MonoBehaviour
+{
+    public bool Menu;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // No default is passed, so a missing "Fov" key yields 0 here.
+        gameObject.GetComponent<Camera>().fieldOfView = PlayerPrefs.GetInt("Fov");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Menu == true)
+        {
+            gameObject.GetComponent<Camera>().fieldOfView = PlayerPrefs.GetInt("Fov");
+        }
+    }
+}
