@@ -144,7 +144,7 @@ namespace UnityEngine
                 string[] parts = line.Split('\t');
                 if (parts.Length != 3) continue;
                 loaded[parts[0]] = parts[1] == "int"
-                    ? int.Parse(parts[2], CultureInfo.InvariantCulture)
+                    ? (object)int.Parse(parts[2], CultureInfo.InvariantCulture)
                     : float.Parse(parts[2], CultureInfo.InvariantCulture);
             }
             return loaded;
