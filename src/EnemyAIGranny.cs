@@ -43,7 +43,7 @@ public class EnemyAIGranny : MonoBehaviour
 
     void Start()
     {
-        Color a = MomBlood.color; a.a = 0.0f;
+        Color a = MomBlood.color; a.a = 0.0f; MomBlood.color = a;
         initialHeadRotation = headTransform.rotation; // Başlangıçtaki kafa rotasyonunu kaydet
         navMeshAgent = GetComponent<NavMeshAgent>();
         // hedefNoktalari must not be empty. The integer Random.Range excludes its upper bound, so
@@ -232,8 +232,8 @@ public class EnemyAIGranny : MonoBehaviour
                 }
                 else if (PlayerPrefs.GetInt("Difficulty", 1) == 3)
                 {
-                    MomAnimation.CrossFade("walk");
-                    MomAnimation["walk"].speed = 1.75f;
+                    MomAnimation.CrossFade("Walk");
+                    MomAnimation["Walk"].speed = 1.75f;
                     navMeshAgent.speed = 4.25f;
                 }
                 else if (PlayerPrefs.GetInt("Difficulty", 1) == 4)
@@ -278,7 +278,7 @@ public class EnemyAIGranny : MonoBehaviour
                 {
                     seeplayer4 = false;
 
-                    Color a = MomBlood.color; a.a = 0.0f;
+                    Color a = MomBlood.color; a.a = 0.0f; MomBlood.color = a;
                 }
             }
         }

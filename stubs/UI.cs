@@ -189,9 +189,11 @@ namespace UnityEngine.AI
             if (!destination.HasValue) return;
             Vector3 toward = destination.Value - transform.position;
             float distance = toward.magnitude;
-            if (distance <= stoppingDistance || distance < 1e-4f) return;
+            float move = speed * Time.deltaTime;
+            if (distance <= stoppingDistance) return;
+            if (move >= distance - 1e-3f) { transform.position = destination.Value; return; }
             transform.rotation = Quaternion.LookRotation(toward);
-            transform.position += toward / distance * System.Math.Min(speed * Time.deltaTime, distance);
+            transform.position += toward / distance * move;
         }
     }
 }
