@@ -80,6 +80,7 @@ public class EnemyTests : EngineTest
         Assert.Equal(0f, blood.color.a);
     }
 
+#pragma warning disable xUnit1026 // the door needs only the enemy and its clips
     [Theory]
     [MemberData(nameof(Enemies))]
     public void An_enemy_stops_at_a_locked_door_breaks_it_four_seconds_later_and_walks_on_to_idle_at_its_waypoint(
@@ -107,6 +108,7 @@ public class EnemyTests : EngineTest
         Assert.Equal(0f, enemy.GetComponent<NavMeshAgent>().speed);
         Assert.True(enemy.GetComponent<Animation>().IsPlaying(idle));
     }
+#pragma warning restore xUnit1026
 
     [Fact]
     public void A_rat_idles_then_runs_to_a_path_point_and_bites_the_player_by_difficulty()

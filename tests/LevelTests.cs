@@ -37,14 +37,20 @@ public class LevelTests : EngineTest
         Assert.Single(Debug.logs, "Tebrikler! Oyun tamamlandı!");
     }
 
-    [Fact]
-    public void Door_and_drawer_keys_are_counted_by_tap()
+    private (TakeKeysUnlock, TakeDRKeysUnlock) KeyCounters()
     {
         TakeKeysUnlock doorKeys = controller.AddComponent<TakeKeysUnlock>();
         TakeDRKeysUnlock drawerKeys = controller.AddComponent<TakeDRKeysUnlock>();
         doorKeys.Camera = drawerKeys.Camera = eye;
         doorKeys.KeyText = Label("KeyText");
         drawerKeys.KeyText = Label("DrawerKeyText");
+        return (doorKeys, drawerKeys);
+    }
+
+    [Fact]
+    public void Door_and_drawer_keys_are_counted_by_tap()
+    {
+        var (doorKeys, drawerKeys) = KeyCounters();
 
         Box("Key", "doorKey", new Vector3(0, 1.5f, 3));
         Engine.Tap(400, 300);
@@ -97,11 +103,7 @@ public class LevelTests : EngineTest
     [Fact]
     public void A_locked_door_shows_the_locked_message_without_a_key_and_spends_the_right_key_with_one()
     {
-        TakeKeysUnlock doorKeys = controller.AddComponent<TakeKeysUnlock>();
-        TakeDRKeysUnlock drawerKeys = controller.AddComponent<TakeDRKeysUnlock>();
-        doorKeys.Camera = drawerKeys.Camera = eye;
-        doorKeys.KeyText = Label("KeyText");
-        drawerKeys.KeyText = Label("DrawerKeyText");
+        var (doorKeys, drawerKeys) = KeyCounters();
         OpenCloseObjects door = Door(doorKeys.KeyText);
         door.isLocked = true;
         Animation animation = door.GetComponent<Animation>();
