@@ -14,6 +14,7 @@ static class Program
     static readonly List<GameObject> prompts = new List<GameObject>();
     static Text books, keys, drawerKeys;
     static Health health;
+    static Animation doorAnimation;
 
     static GameObject Prompt(string name)
     {
@@ -54,7 +55,7 @@ static class Program
 
         GameObject door = Box("Door", "doorLocked", new Vector3(1, 1.5f, 3), new Vector3(0.8f, 2f, 0.1f));
         door.AddComponent<AudioSource>();
-        Animation doorAnimation = door.AddComponent<Animation>();
+        doorAnimation = door.AddComponent<Animation>();
         doorAnimation.AddClip(new AnimationClip { length = 1f }, "lodaUt");
         doorAnimation.AddClip(new AnimationClip { length = 1f }, "lodaIn");
         OpenCloseObjects doorScript = door.AddComponent<OpenCloseObjects>();
@@ -83,7 +84,8 @@ static class Program
         foreach (var l in GUI.labels) labels.Add(l.text.Replace("\r\n", " "));
         Console.WriteLine($"> {line}");
         Console.WriteLine($"  books {books.text}, door keys {keys.text}, drawer keys {drawerKeys.text}, health {health.currentHealth}, time scale {Time.timeScale}");
-        Console.WriteLine($"  shows: {string.Join(" ", shown)}");
+        string door = doorAnimation.IsPlaying("lodaUt") ? "opening" : doorAnimation.IsPlaying("lodaIn") ? "closing" : "still";
+        Console.WriteLine($"  door {door}; shows: {string.Join(" ", shown)}");
         Console.WriteLine($"  labels: {string.Join(" | ", labels)}");
     }
 
