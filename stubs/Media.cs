@@ -100,16 +100,10 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public readonly int width, height;
         /// <summary>The texture's colours, row by row.</summary>
         public readonly Color[] pixels;
 
-        public RenderTexture(int width, int height, int depth)
-        {
-            this.width = width;
-            this.height = height;
-            pixels = new Color[width * height];
-        }
+        public RenderTexture(int width, int height, int depth) => pixels = new Color[width * height];
     }
 
     public static class Graphics

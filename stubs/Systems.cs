@@ -78,7 +78,7 @@ namespace UnityEngine
         public int fingerId;
     }
 
-    public enum KeyCode { None, Alpha1, Alpha2, Alpha3, Alpha4, E, F, R }
+    public enum KeyCode { None, Alpha1, Alpha2, Alpha3, Alpha4, F, R }
 
     public static class Input
     {
