@@ -11,8 +11,9 @@ public class PushRigidbody : MonoBehaviour
 
         if (rb != null && !rb.isKinematic)
         {
-            // Uses the first contact's normal as direction, with an impulse of fixed strength 5.5.
-            Vector3 force = collision.contacts[0].normal;
+            // The first contact's normal points toward this object, so the body is pushed along its
+            // reverse, with an impulse of fixed strength 5.5.
+            Vector3 force = -collision.contacts[0].normal;
             rb.AddForce(force * 5.5f, ForceMode.Impulse);
         }
     }

@@ -135,7 +135,7 @@ public class LevelObjectTests : EngineTest
     }
 
     [Fact]
-    public void Pushing_gives_a_free_body_an_impulse_along_the_contact_normal_and_leaves_a_kinematic_one()
+    public void Pushing_drives_a_free_body_away_from_the_pusher_and_leaves_a_kinematic_one()
     {
         Box("Player", "Player", Vector3.zero).AddComponent<PushRigidbody>();
         GameObject crate = Box("Crate", "Untagged", new Vector3(0.8f, 0, 0));
@@ -146,7 +146,7 @@ public class LevelObjectTests : EngineTest
         fixedBody.isKinematic = true;
         Engine.Frame();
 
-        Assert.Equal(new Vector3(-2.75f, 0, 0), body.velocity);
+        Assert.Equal(new Vector3(2.75f, 0, 0), body.velocity);
         Assert.Equal(Vector3.zero, fixedBody.velocity);
     }
 
