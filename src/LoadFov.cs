@@ -11,8 +11,8 @@ public class LoadFov : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // No default is passed, so a missing "Fov" key yields 0 here.
-        gameObject.GetComponent<Camera>().fieldOfView = PlayerPrefs.GetInt("Fov");
+        // With no "Fov" saved, the camera keeps its own default of 60.
+        gameObject.GetComponent<Camera>().fieldOfView = PlayerPrefs.GetInt("Fov", 60);
     }
 
     // Update is called once per frame
@@ -20,7 +20,7 @@ public class LoadFov : MonoBehaviour
     {
         if (Menu == true)
         {
-            gameObject.GetComponent<Camera>().fieldOfView = PlayerPrefs.GetInt("Fov");
+            gameObject.GetComponent<Camera>().fieldOfView = PlayerPrefs.GetInt("Fov", 60);
         }
     }
 }

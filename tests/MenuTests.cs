@@ -195,6 +195,11 @@ public class MenuTests : EngineTest
     [Fact]
     public void Display_options_follow_the_saved_settings_once_in_game_and_every_frame_in_the_menu()
     {
+        Camera first = Eye();
+        first.gameObject.AddComponent<LoadFov>();
+        Engine.Frame();
+        Assert.Equal(60f, first.fieldOfView);
+
         PlayerPrefs.SetInt("FPS", 0);
         PlayerPrefs.SetInt("VSYNC", 0);
         PlayerPrefs.SetInt("Fov", 75);
