@@ -175,9 +175,14 @@ public class LevelObjectTests : EngineTest
         Assert.Equal(80f, health.currentHealth, 3);
         Assert.True(Vector3.Angle(ghost.cameraTransform.forward, Vector3.forward) < 89f);
 
-        ghost.player.GetComponent<FirstPersonController>().MenuEnabled = true;
+        GameObject menu = new GameObject("PauseMenu");
+        ghost.player.GetComponent<FirstPersonController>().Menu = menu;
         Engine.Run(10 / 60f);
         Assert.Equal(80f, health.currentHealth, 3);
+
+        menu.SetActive(false);
+        Engine.Run(10 / 60f);
+        Assert.Equal(60f, health.currentHealth, 3);
     }
 
     [Fact]
