@@ -56,7 +56,7 @@ private bool broke;
         // Needs at least one waypoint; an empty hedefNoktalari makes Random.Range(0, 0) return 0
         // and the index throws.
         sonHedef = hedefNoktalari[Random.Range(0, hedefNoktalari.Length)];
-        StartCoroutine(YolculukKontrol());
+        StartCoroutine("YolculukKontrol");
     }
 
     void Update()
@@ -100,9 +100,8 @@ private bool broke;
                         navMeshAgent.speed = 0f;
                         
                         
-                        // The string overload only stops coroutines started by name;
-                        // YolculukKontrol is started with the IEnumerator overload, so this call
-                        // may leave it running.
+                        // YolculukKontrol is started by name, so this stops it until BreakDoor
+                        // starts it again.
                         StopCoroutine("YolculukKontrol");
                         MomAnimation.Stop("Walk_Baby");
                         MomAnimation.Play("attack_Baby");
@@ -162,7 +161,7 @@ private bool broke;
 
     void Again()
     {
-        StartCoroutine(YolculukKontrol());
+        StartCoroutine("YolculukKontrol");
     }
 
     /// <summary>
@@ -208,16 +207,20 @@ private bool broke;
             }
 
             // Within 2.5 units the attack starts and the chase flag is set, so an attacked player
-            // is always being chased.
+            // is always being chased. One attack runs at a time: the next starts once
+            // DecreaseHealthOverTime clears isAttacking after its 1.5 second step.
             if(Vector3.Distance(transform.position, oyuncu.position) < 2.5f)
             {
                 
                 MomAnimation.Play("attack_Baby");
-                isAttacking = true;
                 seeplayer2 = true;
 
-                Invoke("Attack", MomAnimation["attack_Baby"].length);
-                StartCoroutine("DecreaseHealthOverTime");
+                if (!isAttacking)
+                {
+                    isAttacking = true;
+                    Invoke("Attack", MomAnimation["attack_Baby"].length);
+                    StartCoroutine("DecreaseHealthOverTime");
+                }
             }
             else
             {
@@ -236,6 +239,9 @@ private bool broke;
 
             if(seeplayer2 == true)
             {
+                // Scheduled every frame of the chase, so it ends about 3 seconds after the player
+                // gets more than 15 units away; several LostPlayer calls can be pending at once.
+                Invoke("LostPlayer", 3f);
                 
              
                 // Difficulty is read from PlayerPrefs, defaulting to 1; levels 1 to 5 map to agent
@@ -279,9 +285,6 @@ private bool broke;
             }
          else
             {
-                // This is scheduled every frame the player is not seen, so several LostPlayer
-                // calls can be pending at once.
-                Invoke("LostPlayer", 3f);
                 MomAnimation.Stop("attack_Baby");
             }
 
@@ -302,21 +305,23 @@ private bool broke;
             Color newColor = MomBlood.color;
             newColor.a = 0f;
             MomBlood.color = newColor;
+            opacity2 = 0f;
         }
     }
 
     IEnumerator DecreaseHealthOverTime()
     {
         // Each pass deepens the overlay by 0.05 alpha, so 20 passes reach full opacity; opacity2
-        // never resets here.
+        // is reset only by LostPlayer.
         while (isAttacking && GameController.GetComponent<Health>().currentHealth > 0f)
         {
             opacity2 += 0.05f;
             Color newColor = MomBlood.color;
             newColor.a = opacity2;
             MomBlood.color = newColor;
-            // Adds another repeating Attack schedule on every pass, starting after 3.3 seconds and
+            // Replaces the repeating Attack schedule, so one is kept, starting after 3.3 seconds and
             // repeating every 2 seconds.
+            CancelInvoke("Attack");
             InvokeRepeating("Attack", 3.3f, 2f);
             yield return new WaitForSeconds(1.5f);
             isAttacking2 = false;

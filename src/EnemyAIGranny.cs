@@ -49,7 +49,7 @@ public class EnemyAIGranny : MonoBehaviour
         // hedefNoktalari must not be empty. The integer Random.Range excludes its upper bound, so
         // the index runs from 0 to Length - 1.
         sonHedef = hedefNoktalari[Random.Range(0, hedefNoktalari.Length)]; // Rastgele bir hedef seç
-        StartCoroutine(YolculukKontrol());
+        StartCoroutine("YolculukKontrol");
     }
 
     void Update()
@@ -141,7 +141,7 @@ public class EnemyAIGranny : MonoBehaviour
 
     void Again()
     {
-        StartCoroutine(YolculukKontrol());
+        StartCoroutine("YolculukKontrol");
     }
     /// <summary>
     /// Steps once per frame. At a waypoint it pauses for a random time, then heads to a random
@@ -192,12 +192,16 @@ public class EnemyAIGranny : MonoBehaviour
             {
                 MomAnimation.Play("Hit");
                 seeplayer4 = true;
-                Invoke("Attack", MomAnimation["Hit"].length); // Vuruş animasyonu bitince Attack fonksiyonunu çağır
+                // One attack runs at a time: isAttacking is set before the damage coroutine tests
+                // it, and the next attack starts once that coroutine clears it after 1.5 seconds.
+                if (!isAttacking)
+                {
+                    isAttacking = true;
+                    Invoke("Attack", MomAnimation["Hit"].length); // Vuruş animasyonu bitince Attack fonksiyonunu çağır
 
-                // Started by name so that the StopCoroutine call below can stop it by name.
-                StartCoroutine("DecreaseHealthOverTime");
-
-                isAttacking = true;
+                    // Started by name so that the StopCoroutine call below can stop it by name.
+                    StartCoroutine("DecreaseHealthOverTime");
+                }
             }
             else
             {
@@ -215,6 +219,9 @@ public class EnemyAIGranny : MonoBehaviour
             }
             if (seeplayer4)
             {
+                // When it runs 3 seconds later, LostPlayer ends the chase only if the player is
+                // more than 15 units away; it is scheduled every frame of the chase.
+                Invoke("LostPlayer", 3f);
                 // Difficulty is read from PlayerPrefs with a default of 1. Levels 1 to 5 set the
                 // agent speed to 2.95, 3.25, 4.25, 5.5 and 9.5. Any other value uses the level 1
                 // settings.
@@ -257,9 +264,6 @@ public class EnemyAIGranny : MonoBehaviour
             }
             else
             {
-                // When it runs 3 seconds later, LostPlayer ends the chase only if a chase is
-                // active and the player is more than 15 units away.
-                Invoke("LostPlayer", 3f);
                 MomAnimation.Stop("MomAttack");
             };
             
@@ -279,14 +283,15 @@ public class EnemyAIGranny : MonoBehaviour
                     seeplayer4 = false;
 
                     Color a = MomBlood.color; a.a = 0.0f; MomBlood.color = a;
+                    opacity2 = 0f;
                 }
             }
         }
 
     IEnumerator DecreaseHealthOverTime()
     {
-        // Stops when isAttacking is false or health reaches 0. opacity2 is never reset here, so it
-        // carries over between runs: after 20 steps of 0.05 the alpha is 1.0.
+        // Stops when isAttacking is false or health reaches 0. opacity2 carries over between runs
+        // until LostPlayer resets it: after 20 steps of 0.05 the alpha is 1.0.
         while (isAttacking && GameController.GetComponent<Health>().currentHealth > 0)
         {
             
@@ -294,6 +299,7 @@ public class EnemyAIGranny : MonoBehaviour
                 Color a = MomBlood.color; // Mevcut rengin kopyasını al
                 a.a = opacity2; // Opaklık değerini güncelle
                 MomBlood.color = a; // Yeni rengi ata
+                CancelInvoke("Attack"); // One repeating schedule is kept, not one more per step
                 InvokeRepeating("Attack", 3.3f, 2f); // Saldırı fonksiyonunu 3.3 saniye sonra 2 saniyede bir tekrarla
 
 

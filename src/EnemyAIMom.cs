@@ -52,7 +52,7 @@ private bool broke;
         // Needs at least one waypoint; an empty hedefNoktalari makes Random.Range(0, 0) return 0
         // and the index throws.
         sonHedef = hedefNoktalari[Random.Range(0, hedefNoktalari.Length)];
-        StartCoroutine(YolculukKontrol());
+        StartCoroutine("YolculukKontrol");
     }
 
     void Update()
@@ -97,9 +97,8 @@ private bool broke;
                         navMeshAgent.speed = 0f;
                         
                         
-                        // The string overload only stops coroutines started by name;
-                        // YolculukKontrol is started with the IEnumerator overload, so this call
-                        // may leave it running.
+                        // YolculukKontrol is started by name, so this stops it until BreakDoor
+                        // starts it again.
                         StopCoroutine("YolculukKontrol");
                         MomAnimation.Stop("Walk");
                         MomAnimation.Play("MomAttack");
@@ -156,7 +155,7 @@ private bool broke;
 
     void Again()
     {
-        StartCoroutine(YolculukKontrol());
+        StartCoroutine("YolculukKontrol");
     }
 
     /// <summary>
@@ -198,17 +197,21 @@ private bool broke;
                 StartYolculukKontrolCoroutine();
             }
 
-            // Within 2.5 units the attack starts; isAttacking is set after the damage coroutine
-            // starts, while that coroutine's loop tests it on its first step.
+            // Within 2.5 units the attack starts. One attack runs at a time: isAttacking is set
+            // before the damage coroutine tests it, and the next attack starts once that
+            // coroutine clears it after its 1.5 second step.
             if(Vector3.Distance(transform.position, oyuncu.position) < 2.5f)
             {
                 
                 MomAnimation.Play("MomAttack");
                 seeplayer = true;
 
-                Invoke("Attack", MomAnimation["MomAttack"].length);
-                StartCoroutine("DecreaseHealthOverTime");
-                isAttacking = true;
+                if (!isAttacking)
+                {
+                    isAttacking = true;
+                    Invoke("Attack", MomAnimation["MomAttack"].length);
+                    StartCoroutine("DecreaseHealthOverTime");
+                }
             }
             else
             {
@@ -227,6 +230,9 @@ private bool broke;
 
             if(seeplayer == true)
             {
+                // Scheduled every frame of the chase, so it ends about 3 seconds after the player
+                // gets more than 15 units away; several LostPlayer calls can be pending at once.
+                Invoke("LostPlayer", 3f);
                 
              
                 // Difficulty is read from PlayerPrefs, defaulting to 1; levels 1 to 5 map to agent
@@ -270,9 +276,6 @@ private bool broke;
             }
          else
             {
-                // This is scheduled every frame the player is not seen, so several LostPlayer
-                // calls can be pending at once.
-                Invoke("LostPlayer", 3f);
                 MomAnimation.Stop("MomAttack");
             }
 
@@ -293,21 +296,23 @@ private bool broke;
             Color newColor = MomBlood.color;
             newColor.a = 0f;
             MomBlood.color = newColor;
+            opacity2 = 0f;
         }
     }
 
     IEnumerator DecreaseHealthOverTime()
     {
         // Each pass deepens the overlay by 0.05 alpha, so 20 passes reach full opacity; opacity2
-        // never resets here.
+        // is reset only by LostPlayer.
         while (isAttacking && GameController.GetComponent<Health>().currentHealth > 0f)
         {
             opacity2 += 0.05f;
             Color newColor = MomBlood.color;
             newColor.a = opacity2;
             MomBlood.color = newColor;
-            // Adds another repeating Attack schedule on every pass, starting after 3.3 seconds and
+            // Replaces the repeating Attack schedule, so one is kept, starting after 3.3 seconds and
             // repeating every 2 seconds.
+            CancelInvoke("Attack");
             InvokeRepeating("Attack", 3.3f, 2f);
             yield return new WaitForSeconds(1.5f);
             isAttacking2 = false;

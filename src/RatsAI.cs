@@ -39,6 +39,8 @@ public class RatsAI : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             Shake.Play("CameraHit");
+            // The running AI coroutine is stopped, since each hit below starts a new one.
+            StopAllCoroutines();
             IsRunning = true;
             var Path = Paths[Point];
             if (PlayerPrefs.GetInt("Difficulty", 1) == 1)
@@ -52,7 +54,7 @@ public class RatsAI : MonoBehaviour
 
                 IsRunning = true;
 
-                // Each hit starts another coroutine, so several can run at once.
+                // Each hit starts the coroutine anew.
                 StartCoroutine(AI());
             }
             if (PlayerPrefs.GetInt("Difficulty", 1) == 2)
@@ -107,7 +109,8 @@ public class RatsAI : MonoBehaviour
         IsRunning = true;
         var Path = Paths[Point];
 
-        // Only pauses when the agent has reached its target; otherwise the coroutine ends at once.
+        // Waits until the agent has reached its target, then pauses there.
+        while (Agent.remainingDistance > Agent.stoppingDistance) yield return null;
         if (Agent.remainingDistance <= Agent.stoppingDistance)
         {
             AI();
@@ -117,6 +120,8 @@ public class RatsAI : MonoBehaviour
             yield return new WaitForSeconds(Sleep);
 
             Point = Random.Range(0, Paths.Length);
+            // Set now, so the coroutine started below waits for this point, not the last one.
+            Agent.SetDestination(Paths[Point].position);
 
             StartCoroutine(AI());
             IsRunning = true;

@@ -58,8 +58,9 @@ public class EnemyTests : EngineTest
         Assert.True(enemy.transform.position.x > 1f);
 
         player.transform.position = enemy.transform.position + new Vector3(0, 0, notice + 0.2f);
-        Engine.Frame();
+        Engine.Run(1f);
         Assert.False(Get<bool>(enemy, seeing));
+        Assert.Equal(1, Engine.Routines(enemy));
         player.transform.position = enemy.transform.position + new Vector3(0, 0, notice - 0.2f);
         Engine.Frame();
         Assert.True(Get<bool>(enemy, seeing));
@@ -67,9 +68,10 @@ public class EnemyTests : EngineTest
 
         player.transform.position = enemy.transform.position + new Vector3(0, 0, 1f);
         Engine.Run(0.1f);
+        Assert.Equal(0.05f, blood.color.a, 3);
+        Engine.Run(7.9f);
         float alpha = blood.color.a;
-        Assert.True(alpha >= 0.05f);
-        Assert.Equal(0f, alpha * 20 - MathF.Round(alpha * 20), 3);
+        Assert.Equal(0.3f, alpha, 3);
         health.currentHealth = 0f;
         Engine.Run(2f);
         Assert.Equal(alpha, blood.color.a);
@@ -93,6 +95,7 @@ public class EnemyTests : EngineTest
         Engine.Run(1.5f);
         float stoppedAt = enemy.transform.position.x;
         Assert.Equal(0f, enemy.GetComponent<NavMeshAgent>().speed);
+        Assert.True(enemy.GetComponent<Animation>().IsPlaying(attack));
 
         Engine.Run(2f);
         Assert.Equal(stoppedAt, enemy.transform.position.x);
@@ -102,6 +105,7 @@ public class EnemyTests : EngineTest
         Assert.True(door.GetComponent<Animation>().IsPlaying("DoorDead"));
         Engine.Run(1f);
         Assert.True(enemy.transform.position.x > stoppedAt + 1f);
+        Assert.Equal(1, Engine.Routines(enemy));
 
         Engine.Run(4f);
         Assert.Equal(new Vector3(8, 0, 0), enemy.transform.position);
@@ -139,12 +143,16 @@ public class EnemyTests : EngineTest
         Assert.Equal("Run", ai.Anim.currentState);
         Assert.Equal(ai.RatSpeeed, agent.speed);
         Assert.True(rat.transform.position.x > 0f);
+        Engine.Run(5f);
+        Assert.Equal("Idle", ai.Anim.currentState);
+        Assert.Equal(ai.Paths[ai.Point].position, rat.transform.position);
 
         player.transform.position = rat.transform.position;
         Engine.Frame();
         Assert.True(ai.Shake.IsPlaying("CameraHit"));
         Assert.Same(ai.RatSound, sound.clip);
         Assert.Equal(90f, health.currentHealth);
+        Assert.Equal(1, Engine.Routines(ai));
     }
 
     [Fact]
