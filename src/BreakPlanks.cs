@@ -32,14 +32,15 @@ public class BreakPlanks : MonoBehaviour
       }
     }
 
-    // Within 2.5 units of Mom or Baby the plank breaks too; Mom is checked first.
-    if (Vector3.Distance(this.gameObject.transform.position, Mom.position) < 2.5)
+    // Within 2.5 units of Mom or Baby the plank breaks too, once, while it is still kinematic;
+    // Mom is checked first.
+    if (this.gameObject.GetComponent<Rigidbody>().isKinematic && Vector3.Distance(this.gameObject.transform.position, Mom.position) < 2.5)
     {
       this.gameObject.GetComponent<Rigidbody>().isKinematic = false;
       this.gameObject.GetComponent<AudioSource>().Play();
       Invoke(nameof(DestroyPlank), 7f);
     }
-    else if (Vector3.Distance(this.gameObject.transform.position, Baby.position) < 2.5f)
+    else if (this.gameObject.GetComponent<Rigidbody>().isKinematic && Vector3.Distance(this.gameObject.transform.position, Baby.position) < 2.5f)
     {
       this.gameObject.GetComponent<Rigidbody>().isKinematic = false;
       this.gameObject.GetComponent<AudioSource>().Play();

@@ -45,10 +45,9 @@ public class LookingSlendrina : MonoBehaviour
             else
             {
                 Sound.SetActive(false);
-                // Stop is cleared just before it is tested, so the block below never runs in this
-                // path.
-                Stop = false;
                 Looking = false;
+                // Stop is still set from looking at this object, so looking away teleports her
+                // once and clears it.
                 if (Stop == true)
                 {
                     Sound.SetActive(false);
@@ -61,7 +60,6 @@ public class LookingSlendrina : MonoBehaviour
         else
         {
             Sound.SetActive(false);
-            Stop = false;
             Looking = false;
             if (Stop == true)
             {
@@ -71,27 +69,27 @@ public class LookingSlendrina : MonoBehaviour
                 FadeSound();
             }
         }      
-        // Drains health every frame while looking and the second ray hits the Look layers, so loss
-        // scales with frame rate; at 60 frames difficulty 1 takes 90 per second.
+        // Drains health while looking and the second ray hits the Look layers, by the second;
+        // difficulty 1 takes 1.5 per second.
         if (Looking && Physics.Raycast(Camera.position, Camera.forward, out hit, 35f, Look))
         {
             // Forces the camera to face this object while the drain lasts.
             Camera.LookAt(transform);
             if (PlayerPrefs.GetInt("Difficulty", 1) == 1)
             {
-                GameController.currentHealth -= 1.5f;
+                GameController.currentHealth -= 1.5f * Time.deltaTime;
             }
             if (PlayerPrefs.GetInt("Difficulty", 1) == 2)
             {
-                GameController.currentHealth -= 2.5f;
+                GameController.currentHealth -= 2.5f * Time.deltaTime;
             }
             if (PlayerPrefs.GetInt("Difficulty", 1) == 3)
             {
-                GameController.currentHealth -= 7.5f;
+                GameController.currentHealth -= 7.5f * Time.deltaTime;
             }
             if (PlayerPrefs.GetInt("Difficulty", 1) == 4)
             {
-                GameController.currentHealth -= 12.5f;
+                GameController.currentHealth -= 12.5f * Time.deltaTime;
             }
         }
     }

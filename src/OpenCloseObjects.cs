@@ -129,12 +129,12 @@ public class OpenCloseObjects : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the sound picked by isOpen after the flip, starts the animation and blocks touches for
-    /// the clip's length.
+    /// Plays the sound picked by isOpen after the flip (false when opening), starts the animation
+    /// and blocks touches for the clip's length.
     /// </summary>
     void PlayAnimation(string animationName)
     {
-        sesKaynagi.clip = isOpen ? Open : Close;
+        sesKaynagi.clip = isOpen ? Close : Open;
         sesKaynagi.Play();
         doorAnimator.Play(animationName);
         // GetClip must find the named clip on the Animation component, or reading its length
@@ -148,7 +148,7 @@ public class OpenCloseObjects : MonoBehaviour
     /// </summary>
     void PlayAnimation2(string animationName)
     {
-        sesKaynagi.clip = isOpen ? Open : Close;
+        sesKaynagi.clip = isOpen ? Close : Open;
         sesKaynagi.Play();
         isBroked = true;
         doorAnimator.Play(animationName);

@@ -30,11 +30,11 @@ public class ShowHideE : MonoBehaviour
             || hit.collider.CompareTag("cabinetVdoorClosed") || hit.collider.CompareTag("cabinetHdoorClosed"))
             {
                 seeObject = hit.collider.gameObject;
+                E2.SetActive(false);
                 bool isBroken = seeObject.GetComponent<OpenCloseObjects>().isBroked;
                 bool canUse = seeObject.GetComponent<OpenCloseObjects>().canUs;
 
-                // When the door is broken or busy, nothing changes, so prompts from the previous
-                // frame stay visible.
+                // When the door is broken or busy, E and the knob stay as they were.
                 if (isBroken == false && canUse == true)
                 {
                     E.SetActive(true);
@@ -45,6 +45,7 @@ public class ShowHideE : MonoBehaviour
             || hit.collider.CompareTag("DrawerKey") || hit.collider.CompareTag("book") || hit.collider.CompareTag("ExitDoor")
             || hit.collider.CompareTag("Crowbar") || hit.collider.CompareTag("Plank")) 
             {
+                E.SetActive(false);
                 E2.SetActive(true);
                 Knob.SetActive(false);
             }

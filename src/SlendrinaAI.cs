@@ -42,18 +42,17 @@ public class SlendrinaAI : MonoBehaviour
             teleportTimer = teleportInterval;
         }
 
-        // Drains 2 health per frame, not per second, so the loss grows with frame rate; nothing is
-        // drained while the menu is open.
+        // Drains 2 health per second; nothing is drained while the menu is open.
         if(seeSlendrina == true && player.gameObject.GetComponent<FirstPersonController>().MenuEnabled == false)
         {
-            HealthCs.currentHealth = (HealthCs.currentHealth - 2f);
+            HealthCs.currentHealth = (HealthCs.currentHealth - 2f * Time.deltaTime);
         }
 
         // Seen last frame but not now sends her back to her start position.
         if(seeSlendrina == false && wasLookedAt == true)
         {
             transform.position = initialPosition;
-            seeSlendrina = false;
+            wasLookedAt = false;
           
         }
 
@@ -123,14 +122,12 @@ public class SlendrinaAI : MonoBehaviour
         if (angle < fieldOfView * 0.5f)
         {
             RaycastHit hit;
-            if (Physics.Raycast(cameraTransform.position, directionToTarget.normalized, out hit, maxDistance, collisionMask))
+            // A spot in view is visible when nothing in the mask stands between the camera and
+            // it, or when the ray meets this object on the way.
+            if (!Physics.Raycast(cameraTransform.position, directionToTarget.normalized, out hit, directionToTarget.magnitude, collisionMask)
+                || hit.collider.gameObject == gameObject)
             {
-                // A candidate spot counts as visible only if the ray hits this object, which
-                // stands elsewhere at that moment, so empty spots are rarely reported as visible.
-                if (hit.collider.gameObject == gameObject)
-                {
-                    return true;
-                }
+                return true;
             }
         }
         return false;
@@ -141,7 +138,7 @@ public class SlendrinaAI : MonoBehaviour
         // Kameranýn objeye bakýp bakmadýðýný kontrol etme
         Vector3 directionToPlayer = player.position - transform.position;
 
-        float angle = Vector3.Angle(transform.forward, directionToPlayer);
+        float angle = Vector3.Angle(cameraTransform.forward, transform.position - cameraTransform.position);
 
         bool isLookingAtMe = false;
 
@@ -149,9 +146,9 @@ public class SlendrinaAI : MonoBehaviour
         // line.
         Debug.DrawRay(cameraTransform.position, transform.position, Color.green, collisionMask);
 
-        // Only the clear line of sight from the camera is used; the angle computed above plays no
-        // part.
-        if (Physics.Raycast(cameraTransform.position, transform.position - cameraTransform.position, out RaycastHit hit, maxDistance, collisionMask))
+        // She is seen with a clear line of sight from the camera while she is within half the
+        // field of view of its forward.
+        if (angle < fieldOfView * 0.5f && Physics.Raycast(cameraTransform.position, transform.position - cameraTransform.position, out RaycastHit hit, maxDistance, collisionMask))
         {
             if (hit.collider.gameObject == gameObject)
             {
@@ -165,11 +162,14 @@ public class SlendrinaAI : MonoBehaviour
             }
             else
             {
-                // When the ray misses entirely, the flags keep their previous values.
+                // wasLookedAt stays set, so Update sends her back to her start.
                 isLookingAtMe = false;
-                wasLookedAt = false;
                 seeSlendrina = false;
             }
+        }
+        else
+        {
+            seeSlendrina = false;
         }
     }
 }

@@ -53,7 +53,9 @@ public class LevelObjectTests : EngineTest
         plank.Baby.position = new Vector3(0, 1.5f, 1);
         Engine.Frame();
         Assert.False(plank.GetComponent<Rigidbody>().isKinematic);
-        Engine.Run(6.9f);
+        Engine.Run(1f);
+        Assert.Equal(1, plank.GetComponent<AudioSource>().playCount);
+        Engine.Run(5.9f);
         Assert.False(plank == null);
         Engine.Run(0.2f);
         Assert.True(plank == null);
@@ -169,20 +171,28 @@ public class LevelObjectTests : EngineTest
         Health health = new GameObject("GameController").AddComponent<Health>();
         SlendrinaAI ghost = Ghost(health);
         ghost.gameObject.layer = 8;
-        ghost.cameraTransform.rotation = Quaternion.Euler(0, 90, 0);
+        ghost.cameraTransform.rotation = Quaternion.Euler(0, 20, 0);
 
-        Engine.Run(10 / 60f);
-        Assert.Equal(80f, health.currentHealth, 3);
-        Assert.True(Vector3.Angle(ghost.cameraTransform.forward, Vector3.forward) < 89f);
+        Engine.Run(1f);
+        Assert.Equal(98f, health.currentHealth, 3);
+        Assert.True(Vector3.Angle(ghost.cameraTransform.forward, Vector3.forward) < 19f);
 
         GameObject menu = new GameObject("PauseMenu");
         ghost.player.GetComponent<FirstPersonController>().Menu = menu;
-        Engine.Run(10 / 60f);
-        Assert.Equal(80f, health.currentHealth, 3);
+        Engine.Run(1f);
+        Assert.Equal(98f, health.currentHealth, 3);
 
         menu.SetActive(false);
-        Engine.Run(10 / 60f);
-        Assert.Equal(60f, health.currentHealth, 3);
+        Engine.Run(1f);
+        Assert.Equal(96f, health.currentHealth, 3);
+
+        // Out of the camera's view she is not seen, and is sent back to her start.
+        ghost.transform.position = new Vector3(1, 1.5f, 8);
+        ghost.cameraTransform.rotation = Quaternion.Euler(0, 180, 0);
+        Engine.Run(1f);
+        Assert.Equal(96f, health.currentHealth, 3);
+        Assert.Equal(new Vector3(0, 1.5f, 8), ghost.transform.position);
+        Assert.True(Vector3.Angle(ghost.cameraTransform.forward, Vector3.forward) > 179.9f);
     }
 
     [Fact]
@@ -195,6 +205,11 @@ public class LevelObjectTests : EngineTest
         Assert.NotEqual(new Vector3(0, 1.5f, 8), spot);
         Assert.True(Vector3.Distance(new Vector3(spot.x, 0, spot.z), Vector3.zero) <= 20f);
         Assert.Equal(1.5f, spot.y);
+        for (int i = 0; i < 20; i++)
+        {
+            Engine.Run(1f);
+            Assert.True(Vector3.Angle(ghost.cameraTransform.forward, ghost.transform.position - ghost.cameraTransform.position) >= 30f);
+        }
 
         GameObject walls = Box("Walls", "Untagged", Vector3.zero);
         walls.layer = 8;
@@ -218,17 +233,21 @@ public class LevelObjectTests : EngineTest
         looking.Sound = Hidden("Sound");
         looking.Look = looking.lendrina = 1 << 8;
 
+        looking.Slendrina = Ghost(health);
         Engine.Frame();
+        looking.Slendrina.transform.position = new Vector3(5, 1.5f, 5);
         Assert.True(looking.Sound.activeSelf);
         Assert.True(looking.Looking);
-        Assert.Equal(92.5f, health.currentHealth);
         Assert.True(Vector3.Angle(camera.transform.forward, ghost.transform.position - camera.transform.position) < 0.1f);
+        Engine.Run(1f - 1 / 60f);
+        Assert.Equal(92.5f, health.currentHealth, 3);
 
         camera.transform.rotation = Quaternion.Euler(0, 180, 0);
         Engine.Frame();
         Assert.False(looking.Sound.activeSelf);
         Assert.False(looking.Looking);
-        Assert.Equal(92.5f, health.currentHealth);
+        Assert.Equal(92.5f, health.currentHealth, 3);
+        Assert.Equal(new Vector3(0, 1.5f, 8), looking.Slendrina.transform.position);
     }
 
     [Fact]

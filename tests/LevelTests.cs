@@ -89,6 +89,7 @@ public class LevelTests : EngineTest
         Engine.Tap(400, 300);
         Assert.True(animation.IsPlaying("lodaUt"));
         Assert.Equal(1, sound.playCount);
+        Assert.Same(door.Open, sound.clip);
 
         Engine.Tap(400, 300);
         Assert.False(animation.IsPlaying("lodaIn"));
@@ -98,6 +99,7 @@ public class LevelTests : EngineTest
         Engine.Tap(400, 300);
         Assert.True(animation.IsPlaying("lodaIn"));
         Assert.Equal(2, sound.playCount);
+        Assert.Same(door.Close, sound.clip);
     }
 
     [Fact]
