@@ -123,6 +123,10 @@ namespace UnityEngine
     public class GUIStyle
     {
         public TextAnchor alignment;
+
+        public GUIStyle() { }
+
+        public GUIStyle(GUIStyle other) => alignment = other.alignment;
     }
 
     public class GUISkin

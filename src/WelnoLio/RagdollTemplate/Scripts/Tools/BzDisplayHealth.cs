@@ -15,11 +15,11 @@ namespace WelnoLio.RagdollTemplate.Scripts.Tools
             if (_bzHealth == null)
                 return;
 
-            // Built on the first OnGUI call, because GUI.skin can only be used inside OnGUI. It
-            // changes the skin's own Label style, not a copy.
+            // Built on the first OnGUI call, because GUI.skin can only be used inside OnGUI. It is
+            // a copy of the skin's Label style, so other scripts that change that style leave it be.
             if (_labelStile == null)
             {
-                _labelStile = GUI.skin.GetStyle("Label");
+                _labelStile = new GUIStyle(GUI.skin.GetStyle("Label"));
                 _labelStile.alignment = TextAnchor.UpperCenter;
             }
 
