@@ -123,8 +123,8 @@ public class RatsAI : MonoBehaviour
             // Set now, so the coroutine started below waits for this point, not the last one.
             Agent.SetDestination(Paths[Point].position);
 
-            StartCoroutine(AI());
             IsRunning = true;
+            StartCoroutine(AI());
         }
     }
 
