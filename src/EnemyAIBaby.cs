@@ -319,8 +319,8 @@ private bool broke;
             Color newColor = MomBlood.color;
             newColor.a = opacity2;
             MomBlood.color = newColor;
-            // Replaces the repeating Attack schedule, so one is kept, starting after 3.3 seconds and
-            // repeating every 2 seconds.
+            // Replaces any pending Attack call with one repeating schedule, starting after 3.3
+            // seconds and repeating every 2 seconds.
             CancelInvoke("Attack");
             InvokeRepeating("Attack", 3.3f, 2f);
             yield return new WaitForSeconds(1.5f);

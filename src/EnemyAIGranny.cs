@@ -299,7 +299,7 @@ public class EnemyAIGranny : MonoBehaviour
                 Color a = MomBlood.color; // Mevcut rengin kopyasını al
                 a.a = opacity2; // Opaklık değerini güncelle
                 MomBlood.color = a; // Yeni rengi ata
-                CancelInvoke("Attack"); // One repeating schedule is kept, not one more per step
+                CancelInvoke("Attack"); // Any pending Attack call gives way to the one schedule below
                 InvokeRepeating("Attack", 3.3f, 2f); // Saldırı fonksiyonunu 3.3 saniye sonra 2 saniyede bir tekrarla
 
 
