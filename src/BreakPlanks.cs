@@ -22,7 +22,8 @@ public class BreakPlanks : MonoBehaviour
       RaycastHit hit;
 
       // Raycast isabet etti mi ve tahtaya mı isabet etti
-      if (Physics.Raycast(ray, out hit) && hit.collider.gameObject == gameObject && CrowbarImage.activeSelf)
+      // A plank that already falls is not broken again on the next frames of the touch.
+      if (Physics.Raycast(ray, out hit) && hit.collider.gameObject == gameObject && CrowbarImage.activeSelf && this.gameObject.GetComponent<Rigidbody>().isKinematic)
       {
         // Rigidbody'yi aktif hale getir
         this.gameObject.GetComponent<Rigidbody>().isKinematic = false;

@@ -40,6 +40,7 @@ public class LevelObjectTests : EngineTest
         Engine.Tap(400, 300);
         Assert.False(body.isKinematic);
         Assert.True(plank.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(1, plank.GetComponent<AudioSource>().playCount);
         Engine.Run(4.9f);
         Assert.False(plank == null);
         Engine.Run(0.2f);
