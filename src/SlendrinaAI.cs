@@ -136,8 +136,6 @@ public class SlendrinaAI : MonoBehaviour
     void IsCameraLookingAtMe()
     {
         // Kameranýn objeye bakýp bakmadýðýný kontrol etme
-        Vector3 directionToPlayer = player.position - transform.position;
-
         float angle = Vector3.Angle(cameraTransform.forward, transform.position - cameraTransform.position);
 
         bool isLookingAtMe = false;
