@@ -10,17 +10,17 @@ public class OutlinesToggle : MonoBehaviour
 
     private void Start()
     {
-        bool ExtraLocksOn = PlayerPrefs.GetInt("Outline", 1) == 1;
-        toggle.isOn = ExtraLocksOn;
+        bool isOutlineOn = PlayerPrefs.GetInt("Outline", 1) == 1;
+        toggle.isOn = isOutlineOn;
         // Stores the current value at start so a missing key gets saved as 1.
-        ToggleMusic(ExtraLocksOn);
+        ToggleOutline(isOutlineOn);
 
-        toggle.onValueChanged.AddListener(ToggleMusic);
+        toggle.onValueChanged.AddListener(ToggleOutline);
     }
 
-    private void ToggleMusic(bool ExtraLocksOn)
+    private void ToggleOutline(bool isOutlineOn)
     {
-        PlayerPrefs.SetInt("Outline", ExtraLocksOn ? 1 : 0);
+        PlayerPrefs.SetInt("Outline", isOutlineOn ? 1 : 0);
         PlayerPrefs.Save();
     }
 }

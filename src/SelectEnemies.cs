@@ -21,19 +21,19 @@ public class SelectEnemies : MonoBehaviour
         BabyToggle.isOn = isBabyOn;
         GrannyToggle.isOn = isGrannyOn;
         // Writes the loaded values back so missing keys get stored before any change.
-        ToggleMusic(isMomOn);
+        ToggleMom(isMomOn);
         ToggleBaby(isBabyOn);
         ToggleGranny(isGrannyOn);
 
-        MomToggle.onValueChanged.AddListener(ToggleMusic);
+        MomToggle.onValueChanged.AddListener(ToggleMom);
         BabyToggle.onValueChanged.AddListener(ToggleBaby);
         GrannyToggle.onValueChanged.AddListener(ToggleGranny);
     }
 
-    private void ToggleMusic(int isMomOn)
+    private void ToggleMom(int isMomOn)
     {
         // The handler ignores its argument and reads the dropdown value instead.
-        isMomOn = Mathf.RoundToInt(MomToggle.value);
+        isMomOn = MomToggle.value;
         PlayerPrefs.SetInt("MomOn", isMomOn);
         PlayerPrefs.Save();
     }
