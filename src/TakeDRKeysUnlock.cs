@@ -28,14 +28,14 @@ public class TakeDRKeysUnlock : MonoBehaviour
                 if (hit.collider.CompareTag("DrawerKey"))
                 {
                     SeeObject = hit.collider.gameObject;
-                    KitapToplandi();
+                    AnahtarToplandi();
                     Destroy(SeeObject);
                 }
             }
         }
     }
 
-    private void KitapToplandi()
+    private void AnahtarToplandi()
     {
         Keys++;
         GuncelleKitapSayisi();

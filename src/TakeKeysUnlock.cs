@@ -35,7 +35,7 @@ public class TakeKeysUnlock : MonoBehaviour
 
                     // The count is raised before Destroy, which takes effect at the end of the
                     // frame, so each key is counted once.
-                    KitapToplandi();
+                    AnahtarToplandi();
                     Destroy(SeeObject);
                     
                 }
@@ -43,7 +43,7 @@ public class TakeKeysUnlock : MonoBehaviour
         }
     }
 
-    private void KitapToplandi()
+    private void AnahtarToplandi()
     {
         Keys++; // Kitap sayısını artır
         GuncelleKitapSayisi(); // UI'da güncelle
