@@ -43,7 +43,7 @@ public class EnemyAIGranny : MonoBehaviour
 
     void Start()
     {
-        Color a = MomBlood.color; a.a = 0.0f; MomBlood.color = a;
+        Color newColor = MomBlood.color; newColor.a = 0.0f; MomBlood.color = newColor;
         initialHeadRotation = headTransform.rotation; // Başlangıçtaki kafa rotasyonunu kaydet
         navMeshAgent = GetComponent<NavMeshAgent>();
         // hedefNoktalari must not be empty. The integer Random.Range excludes its upper bound, so
@@ -282,7 +282,7 @@ public class EnemyAIGranny : MonoBehaviour
                 {
                     seeplayer4 = false;
 
-                    Color a = MomBlood.color; a.a = 0.0f; MomBlood.color = a;
+                    Color newColor = MomBlood.color; newColor.a = 0.0f; MomBlood.color = newColor;
                     opacity2 = 0f;
                 }
             }
@@ -296,9 +296,9 @@ public class EnemyAIGranny : MonoBehaviour
         {
             
                 opacity2 += 0.05f;
-                Color a = MomBlood.color; // Mevcut rengin kopyasını al
-                a.a = opacity2; // Opaklık değerini güncelle
-                MomBlood.color = a; // Yeni rengi ata
+                Color newColor = MomBlood.color; // Mevcut rengin kopyasını al
+                newColor.a = opacity2; // Opaklık değerini güncelle
+                MomBlood.color = newColor; // Yeni rengi ata
                 CancelInvoke("Attack"); // Any pending Attack call gives way to the one schedule below
                 InvokeRepeating("Attack", 3.3f, 2f); // Saldırı fonksiyonunu 3.3 saniye sonra 2 saniyede bir tekrarla
 
