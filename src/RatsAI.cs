@@ -26,8 +26,6 @@ public class RatsAI : MonoBehaviour
         Agent = GetComponent<UnityEngine.AI.NavMeshAgent>();
         Audio = GetComponent<AudioSource>();
 
-        var Path = Paths[Point];
-
         IsRunning = true;
 
         StartCoroutine(AI());
@@ -42,7 +40,6 @@ public class RatsAI : MonoBehaviour
             // The running AI coroutine is stopped, since each hit below starts a new one.
             StopAllCoroutines();
             IsRunning = true;
-            var Path = Paths[Point];
             if (PlayerPrefs.GetInt("Difficulty", 1) == 1)
             {
                 // A new random target is chosen on every hit, including index 0.
@@ -107,13 +104,11 @@ public class RatsAI : MonoBehaviour
     IEnumerator AI()
     {
         IsRunning = true;
-        var Path = Paths[Point];
 
         // Waits until the agent has reached its target, then pauses there.
         while (Agent.remainingDistance > Agent.stoppingDistance) yield return null;
         if (Agent.remainingDistance <= Agent.stoppingDistance)
         {
-            AI();
             IsRunning = false;
             // Waits 3 to 7 seconds idle before picking a new point.
             float Sleep = Random.Range(3f, 7f);
