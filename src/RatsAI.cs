@@ -107,20 +107,17 @@ public class RatsAI : MonoBehaviour
 
         // Waits until the agent has reached its target, then pauses there.
         while (Agent.remainingDistance > Agent.stoppingDistance) yield return null;
-        if (Agent.remainingDistance <= Agent.stoppingDistance)
-        {
-            IsRunning = false;
-            // Waits 3 to 7 seconds idle before picking a new point.
-            float Sleep = Random.Range(3f, 7f);
-            yield return new WaitForSeconds(Sleep);
+        IsRunning = false;
+        // Waits 3 to 7 seconds idle before picking a new point.
+        float Sleep = Random.Range(3f, 7f);
+        yield return new WaitForSeconds(Sleep);
 
-            Point = Random.Range(0, Paths.Length);
-            // Set now, so the coroutine started below waits for this point, not the last one.
-            Agent.SetDestination(Paths[Point].position);
+        Point = Random.Range(0, Paths.Length);
+        // Set now, so the coroutine started below waits for this point, not the last one.
+        Agent.SetDestination(Paths[Point].position);
 
-            IsRunning = true;
-            StartCoroutine(AI());
-        }
+        IsRunning = true;
+        StartCoroutine(AI());
     }
 
     private void Update()
